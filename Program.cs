@@ -95,7 +95,7 @@ public static class Program {
 			play ();
 			Console.WriteLine ($"{step}: time {Screen (ui, more)};"
 				+ $" bars {ps.healthBar.fillAmount} {ps.hungerBar.fillAmount} {ps.thirstBar.fillAmount}; wood {trees[0].woodText.text};"
-				+ $" enemy hunting {enemy.huntPlayer}; level {Application.loadedLevel}, unlocked {PlayerPrefs.GetInt ("LevelsUnlocked")}");
+				+ $" hunting {enemy.huntPlayer}; level {Application.loadedLevel}, unlocked {PlayerPrefs.GetInt ("LevelsUnlocked")}");
 		}
 
 		Step ("Start screen", () => Engine.Play (0));

@@ -1,4 +1,4 @@
-// Stand-ins for packages that no registry serves; analytics and ads send nothing, they print what was asked.
+// Stand-ins for packages no registry serves; analytics and ads print what was asked and send nothing.
 using System;
 using UnityEngine;
 
