@@ -13,7 +13,7 @@ public class GameManager : MonoBehaviour {
 	IEnumerator LevelComplete (float delay) {
 		ended = true;
 		yield return new WaitForSeconds (delay);
-		uiController.LevelComlete ();
+		uiController.LevelComplete ();
 	}
 
 	IEnumerator LevelFailed (float delay) {

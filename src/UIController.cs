@@ -138,7 +138,7 @@ public class UIController : MonoBehaviour {
 		}
 	}
 
-	public void LevelComlete () {
+	public void LevelComplete () {
 		// This only ever raises LevelsUnlocked, never past 10. A missing key reads as 0.
 		if(PlayerPrefs.GetInt("LevelsUnlocked") <=Application.loadedLevel&& Application.loadedLevel < 10){
 			PlayerPrefs.SetInt("LevelsUnlocked",Application.loadedLevel+1);

@@ -56,9 +56,9 @@ public class LevelTests {
 		Engine.Play (2);
 		Assert.Equal (("0 LevelCompleteP", 2), (Screen (), PlayerPrefs.GetInt ("LevelsUnlocked")));
 		PlayerPrefs.SetInt ("LevelsUnlocked", 5);
-		ui.LevelComlete ();
+		ui.LevelComplete ();
 		Application.loadedLevel = 10;
-		ui.LevelComlete ();
+		ui.LevelComplete ();
 		Assert.Equal (5, PlayerPrefs.GetInt ("LevelsUnlocked"));
 	}
 
