@@ -185,23 +185,23 @@ public class UIController : MonoBehaviour {
 						foreach (MonoBehaviour script in scripts) {
 								script.enabled = true;
 						}
-			foreach (Transform children in car.transform) {
-				if(children.gameObject.name =="CarDoor"||children.gameObject.name == "CarMesh"){
-					children.gameObject.SetActive (false);
+			foreach (Transform child in car.transform) {
+				if(child.gameObject.name =="CarDoor"||child.gameObject.name == "CarMesh"){
+					child.gameObject.SetActive (false);
 				}else{
 					
-					children.gameObject.SetActive (true);
+					child.gameObject.SetActive (true);
 				}
 			}
 	}
 
 	public void DisableCarScripts () {
-		foreach (Transform children in car.transform) {
-			if(children.gameObject.name =="CarDoor"||children.gameObject.name == "CarMesh"){
-				children.gameObject.SetActive (true);
+		foreach (Transform child in car.transform) {
+			if(child.gameObject.name =="CarDoor"||child.gameObject.name == "CarMesh"){
+				child.gameObject.SetActive (true);
 			}else{
 					
-				children.gameObject.SetActive (false);
+				child.gameObject.SetActive (false);
 			}
 		}
 		
