@@ -1,4 +1,4 @@
-// The start: lays out one level in code as its scene would, then plays it once as a player would.
+// Example program: lays out one level in code as its scene would, then plays it once as a player would.
 using System;
 using System.Linq;
 using UnityEngine;
